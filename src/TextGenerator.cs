@@ -32,13 +32,13 @@ public class TextGenerator : MonoBehaviour {
         {
             _lines = text.text;
         }
-        // Each line of the word list keeps its last character, which line 277 trims off, so every
-        // line, the last included, must end with one extra character such as '\r'.
+        // Each line of the word list keeps its last character, which the loop below trims off, so
+        // every line, the last included, must end with one extra character such as '\r'.
         words = _lines.Split('\n');
         int i = 0;
         dictionary = new Dictionary<int, string>();
         foreach(string j in words){
-            // Keys run 0 upward by line number, which line 294 relies on.
+            // Keys run 0 upward by line number, which the random key in CreatePrefab relies on.
             dictionary.Add(i, j.Substring(0, j.Length - 1).ToLower());
             i++;
         }
