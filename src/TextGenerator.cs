@@ -64,9 +64,9 @@ public class TextGenerator : MonoBehaviour {
             // Editing the prefab's text sets the word each clone is created with.
             textClone.GetComponent<TextMesh>().text = dictionary[randomKey];
             flagPos = checkPosY(positionY);
-            counter = checkPosY2(positionY);
+            counter = spawnPosX(positionY);
             // When the spawn row is near an existing word, the clone is pushed right to the x that
-            // checkPosY2 returns.
+            // spawnPosX returns.
             if (flagPos){
                 Instantiate(
                     textClone, new Vector3(counter, positionY, transform.position.z), Quaternion.identity);
@@ -93,7 +93,7 @@ public class TextGenerator : MonoBehaviour {
         }
         return false;
     }
-    public float checkPosY2(float posY){
+    public float spawnPosX(float posY){
         objs = GameObject.FindGameObjectsWithTag("Text");
         selfPosY = gameObject.transform.position.y;
         selfPosX = gameObject.transform.position.x;
