@@ -37,9 +37,9 @@ public class TextGenerator : MonoBehaviour {
         words = _lines.Split('\n');
         int i = 0;
         dictionary = new Dictionary<int, string>();
-        foreach(string j in words){
+        foreach(string line in words){
             // Keys run 0 upward by line number, which the random key in CreatePrefab relies on.
-            dictionary.Add(i, j.Substring(0, j.Length - 1).ToLower());
+            dictionary.Add(i, line.Substring(0, line.Length - 1).ToLower());
             i++;
         }
     }
